@@ -15,7 +15,8 @@ public class LavaBehavior : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(gameover && Input.GetKeyDown(KeyCode.Space)){
+        if(gameover && gameoverscreen.activeSelf && Input.GetKeyDown(KeyCode.Space)){
+            gameover = false;
             logics.again();
         }
     }
@@ -34,6 +35,7 @@ public class LavaBehavior : MonoBehaviour
         logics.setDisplay("oops.");
         gameoverscreen.SetActive(true);
         if(!logics.human){
+            collision.collider.GetComponent<AIGo>().deathreward(logics.score);
             collision.collider.GetComponent<AIGo>().end();
         }
         

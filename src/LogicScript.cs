@@ -59,8 +59,7 @@ public class LogicScript : MonoBehaviour
             triangle.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             triangle.GetComponent<Rigidbody2D>().angularVelocity = 0f;
             triangle.transform.localPosition = new Vector3 (-1.25f, 0.39f, -5.84f);
-            // An all-zero quaternion is assigned as rotation here and in the other reset paths.
-            triangle.transform.localRotation = new Quaternion (0,0,0,0);
+            triangle.transform.localRotation = Quaternion.identity;
             Transform[] children = gameObject.transform.parent.GetComponentsInChildren<Transform>();
 
             foreach (Transform child in children)
@@ -75,7 +74,7 @@ public class LogicScript : MonoBehaviour
             aitriangle.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             aitriangle.GetComponent<Rigidbody2D>().angularVelocity = 0f;
             aitriangle.transform.localPosition = new Vector3 (0, 0, 0);
-            aitriangle.transform.localRotation = new Quaternion (0,0,0,0);
+            aitriangle.transform.localRotation = Quaternion.identity;
             Transform[] children = gameObject.transform.parent.GetComponentsInChildren<Transform>();
 
             foreach (Transform child in children)
@@ -86,9 +85,6 @@ public class LogicScript : MonoBehaviour
             }
             score = 0;
             spawner.Spawn();
-            // Runs after score is set to 0, and deathreward applies -1 regardless, so every AI
-            // reset, including the first episode, is penalised.
-            aitriangle.GetComponent<AIGo>().deathreward(score);
         } 
         
     }
@@ -99,7 +95,7 @@ public class LogicScript : MonoBehaviour
         aitriangle.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         aitriangle.GetComponent<Rigidbody2D>().angularVelocity = 0f;
         aitriangle.transform.localPosition = new Vector3 (0, 0, 0);
-        aitriangle.transform.localRotation = new Quaternion (0,0,0,0);
+        aitriangle.transform.localRotation = Quaternion.identity;
         Transform[] children = gameObject.transform.parent.GetComponentsInChildren<Transform>();
         foreach (Transform child in children)
         {

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Unity.MLAgents.Sensors;
 using UnityEngine;
@@ -112,7 +113,7 @@ public class GameTests
         Engine.Frame(game, KeyCode.I);
         Engine.Frame(game);
         var agent = Find("AITriangle").GetComponent<AIGo>();
-        Assert.Equal(-1, agent.GetCumulativeReward());
+        Assert.Equal(0, agent.GetCumulativeReward());
         Find("Circle").localPosition = new Vector3(3, 0, 0);
         Engine.Frame(game, KeyCode.D);
         Assert.Equal(0.4f, agent.transform.position.x, 3);
@@ -122,11 +123,14 @@ public class GameTests
         Assert.Equal(2.6f, sensor.observations[13], 3);
         Frames(5);
         Assert.Equal("1", logic.scoreDisplay.text);
-        Assert.Equal(0, agent.GetCumulativeReward());
+        Assert.Equal(1, agent.GetCumulativeReward());
+        var output = new StringWriter();
+        System.Console.SetOut(output);
         Frames(10);
         Assert.Equal(1, agent.CompletedEpisodes);
+        Assert.Contains("reward 0", output.ToString());
         Assert.Equal(new Vector3(0, 0, 0), agent.transform.localPosition);
-        Assert.Equal(-1, agent.GetCumulativeReward());
+        Assert.Equal(0, agent.GetCumulativeReward());
     }
 
     [Fact]
