@@ -42,20 +42,20 @@ public class AIGo : Agent
 
     public override void OnActionReceived(ActionBuffers actions)
     {
-        float moveup = actions.DiscreteActions[0];
-        if (moveup == 1)
+        float action = actions.DiscreteActions[0];
+        if (action == 1)
         {
                 rb.velocity = Vector2.up * strength;
         }
-        if (moveup == 2)
+        if (action == 2)
         {
                 rb.velocity = Vector2.left * strength;
         }
-        if (moveup == 3)
+        if (action == 3)
         {
                 rb.velocity = Vector2.down * strength;
         }
-        if (moveup == 4)
+        if (action == 4)
         {
                 rb.velocity = Vector2.right * strength;
         }
