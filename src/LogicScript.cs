@@ -37,7 +37,7 @@ public class LogicScript : MonoBehaviour
             aitriangle.SetActive(true);
             triangle.SetActive(false);
         }
-            scoreDisplay.text = ($"circle game");
+            scoreDisplay.text = "circle game";
     }
     public void addScore(){
         score++;
@@ -51,7 +51,7 @@ public class LogicScript : MonoBehaviour
     /// one new circle.
     /// </summary>
     public void again(){
-        scoreDisplay.text = ($"circle game");
+        scoreDisplay.text = "circle game";
         aiInfo.gameObject.SetActive(true);
         gameoverscreen.SetActive(false);
         if(human){
