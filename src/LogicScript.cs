@@ -18,8 +18,8 @@ public class LogicScript : MonoBehaviour
         aitriangle = gameObject.transform.parent.Find("AITriangle").gameObject;
         triangle = gameObject.transform.parent.Find("Triangle").gameObject;
         spawner = gameObject.transform.parent.Find("CircleSpawner").gameObject.GetComponent<SpawnCircles>();
-        // Includes inactive-excluded children only; any leftover "Circle" from the scene is
-        // cleared before spawning a fresh one.
+        // Skips inactive children; any leftover "Circle" from the scene is cleared before spawning
+        // a fresh one.
         Transform[] children = gameObject.transform.parent.GetComponentsInChildren<Transform>();
 
         foreach (Transform child in children)
@@ -89,7 +89,7 @@ public class LogicScript : MonoBehaviour
         
     }
     /// <summary>
-    /// AI-only reset without the death penalty or UI changes; called once from AIGo.Start.
+    /// AI-only reset without the UI changes; called once from AIGo.Start.
     /// </summary>
     public void againinit(){
         aitriangle.GetComponent<Rigidbody2D>().velocity = Vector2.zero;

@@ -4,16 +4,16 @@ public class PlayerScript : MonoBehaviour
 {
     public Rigidbody2D rb;
     public int strength = 20;
-    /// <summary>
-    /// Velocity is set directly, not added, so each key press replaces the current motion with one
-    /// of four fixed directions.
-    /// </summary>
     void Start()
     {
         rb = this.GetComponent<Rigidbody2D>();
     }
 
     // Update is called once per frame
+    /// <summary>
+    /// Velocity is set directly, not added, so each key press replaces the current motion with one
+    /// of four fixed directions.
+    /// </summary>
     void Update()
     {
         // GetKeyDown fires once per press, unlike the agent's heuristic, which reads held keys
